@@ -30,6 +30,7 @@ namespace install.Tests
         public void Dispose()
         {
             server.Kill();
+            server.WaitForExit();
             Directory.SetCurrentDirectory(home);
             Directory.Delete(dir, true);
         }
